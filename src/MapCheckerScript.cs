@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour where attached.
+/// </summary>
+public class MapCheckerScript : MonoBehaviour {
+
+	
+
+    
+}

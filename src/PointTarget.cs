@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Turns this object to face target every frame.
+/// </summary>
+public class PointTarget : MonoBehaviour
+{
+    public Transform target;
+
+    void Update()
+    {
+        transform.LookAt(target);
+    }
+}

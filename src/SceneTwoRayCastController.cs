@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Downward ray per frame from the vehicle: a hold-to-park countdown, plain parking, and the final
+/// spot that ends the level.
+/// </summary>
+public class SceneTwoRayCastController : MonoBehaviour
+{
+    public bool isParked;
+    public bool isParkedCar1;
+
+    SceneOneHoodShript hoodObj;
+    SceneTwoManager rayCastObj;
+
+    float couter = 6;
+
+    void Start()
+    {
+        isParked = false; isParkedCar1 = false;
+        hoodObj = FindObjectOfType<SceneOneHoodShript>();
+        rayCastObj = FindObjectOfType<SceneTwoManager>();
+    }
+
+	void Update()
+	{
+		RaycastHit hit;
+
+		if (Physics.Raycast(transform.position, -Vector3.up, out hit))
+		{
+			Debug.DrawLine(transform.position, hit.point, Color.red);
+
+            if (hit.collider.tag == "ParkingFinal")
+			{
+                rayCastObj.parkingCircle.SetActive(true);
+                // Adding 10 to a fill amount clamped to 0–1 fills it at once, so the equality
+                // check below passes on the first frame over the spot.
+                rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = rayCastObj.parkingCircle.GetComponent<Image>().fillAmount + 10;
+                couter = couter - Time.deltaTime;
+                // Cast to int truncates the time, so a countdown of 5.9 shows "5".
+                rayCastObj.parkingCircle.transform.GetChild(0).GetComponent<Text>().text = "" + (int)couter;
+                if (rayCastObj.parkingCircle.GetComponent<Image>().fillAmount == 1)
+                {
+                    GameObject.FindGameObjectWithTag("Map").SetActive(false);
+                    hit.collider.gameObject.SetActive(false);
+                    LeanTween.move(rayCastObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
+                    GetComponentInParent<Rigidbody>().isKinematic = true;
+                    GetComponentInParent<RCC_CarControllerV3>().canControl = false;
+                    isParked = true;
+
+                    // Swaps the driven copy for the original vehicles: it detaches them, freezes
+                    // child 0, hides its model and shows the originals.
+                    rayCastObj.origionalvehicles.transform.SetParent(null);
+                    transform.parent.GetChild(0).GetComponent<Rigidbody>().isKinematic = true;
+                    transform.parent.GetChild(0).GetChild(0).gameObject.SetActive(false);
+                    rayCastObj.origionalvehicles.gameObject.SetActive(true);
+                    // Resets the countdown and fill so the next stay on a marker starts fresh.
+                    couter = 6;
+                    rayCastObj.parkingCircle.SetActive(false);
+                    rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = 0;
+                }
+			}
+
+            if (hit.collider.tag == "Parking")
+            {
+                transform.parent.GetChild(0).gameObject.SetActive(false);
+                LeanTween.move(rayCastObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
+                hit.collider.gameObject.SetActive(false);
+                GetComponentInParent<Rigidbody>().isKinematic = true;
+                GetComponentInParent<RCC_CarControllerV3>().canControl = false;
+
+                rayCastObj.vehicleselectionButtons[0].GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
+                rayCastObj.vehicleselectionButtons[1].GetComponent<Image>().color = new Color(1, 1, 1, 1f);
+                rayCastObj.vehicleselectionButtons[1].GetComponent<Image>().raycastTarget = true;
+            }
+		}
+
+        // This is outside the raycast check; hit is then default, and its null collider skips the
+        // block.
+        if (hit.collider != null && hit.collider.tag == "Parking Excavator")
+        {
+            transform.parent.GetChild(0).gameObject.SetActive(false);
+            rayCastObj.parkingCircle.SetActive(false);
+            hit.collider.gameObject.SetActive(false);
+            GetComponentInParent<Rigidbody>().isKinematic = true;
+            GetComponentInParent<RCC_CarControllerV3>().canControl = false;
+            hoodObj.endPosition = true;
+        }
+    }
+}
