@@ -279,6 +279,8 @@ public class SceneOneHoodShript : MonoBehaviour
 
     public void RateUS2OK()
     {
+        Time.timeScale = 1f;
+
         R2.SetActive(false);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.constructionsim");
         PlayerPrefs.SetInt("RateDone", 1);

@@ -39,6 +39,19 @@ namespace UnityEngine
 
         public static void Press(string button) => pressed.Add(button);
 
+        public static IEnumerable<GameObject> Roots() => objects.Where(o => o.transform.parent == null);
+
+        public static IEnumerable<Component> Components(GameObject go) => go.components;
+
+        /// <summary>A fresh run: no input, normal time and volume.</summary>
+        public static void Reset()
+        {
+            quit = false;
+            axes.Clear();
+            pressed.Clear();
+            Time.timeScale = AudioListener.volume = 1;
+        }
+
         /// <summary>Loads a scene at once: the old objects go, the new ones are built, then woken.</summary>
         public static void Load(string name)
         {
@@ -58,7 +71,7 @@ namespace UnityEngine
             building = true;
             scenes[index].build();
             building = false;
-            objects.Where(o => o.transform.parent == null).ToList().ForEach(AwakeTree);
+            Roots().ToList().ForEach(AwakeTree);
             Console.WriteLine("scene " + name);
         }
 

@@ -135,6 +135,8 @@ namespace UnityEngine
 
         internal override bool Dead => destroyed || gameObject.destroyed;
 
+        public new string name => gameObject.name;
+
         public Transform transform => gameObject.transform;
 
         public string tag => gameObject.tag;
