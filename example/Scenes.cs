@@ -171,6 +171,7 @@ static class Scenes
         m.goodJob = Obj("Good Job").Off();
         GameObject digger = Vehicle("Digger", typeof(SceneOneRayCastController), 10, 0);
         AddDigger(digger);
+        (digger.Get<RCC_CameraConfig>().distance, digger.Get<RCC_CameraConfig>().height) = (7, 3);
         m.vehicles = new[] { Vehicle("Excavator", typeof(SceneOneRayCastController), 0, 0).transform, digger.transform };
         GameObject points = Obj("Parking Points").Tag("Parking Points");
         Marker("Parking", points, 30, 0, false);

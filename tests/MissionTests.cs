@@ -29,10 +29,9 @@ public class MissionTests
         Run("wait 2.6");
         Assert.False(Active("Good Job"));
 
-        Get<RCC_CameraConfig>("Digger").distance = 7;
         Run("click SceneOneManager.DiggerSelection");
         Assert.True(Get<RCC_CarControllerV3>("Digger").canControl);
-        Assert.Equal(7, RCC_Camera.instance.distance);
+        Assert.Equal((7, 3), (RCC_Camera.instance.distance, RCC_Camera.instance.height));
         Assert.True(Active("ParkingFinal"));
         Run("move Digger -30 0 0", "wait 0.1");
         Assert.True(Hud.endPosition);
