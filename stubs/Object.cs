@@ -191,11 +191,7 @@ namespace UnityEngine
             set => localEulerAngles = parent ? value - parent.eulerAngles : value;
         }
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
+        public Transform parent => parentTransform;
 
         public int childCount => children.Count;
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's value types and static services that the scripts call: Vector3, Color,
-// Time, PlayerPrefs (in memory), Application, Debug, Input, Resources, WaitForSeconds,
+// Time, PlayerPrefs (in memory), Application, Debug.DrawLine, Input, Resources, WaitForSeconds,
 // HideInInspector and AudioListener.
 using System;
 using System.Collections.Generic;
@@ -86,9 +86,9 @@ namespace UnityEngine
         public static string Show() => string.Join(" ", System.Linq.Enumerable.Select(values, p => p.Key + "=" + p.Value));
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer }
+    public enum RuntimePlatform { Android }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable }
 
     public static class Application
     {
@@ -107,7 +107,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 

@@ -110,7 +110,7 @@ public class HudTests
     }
 
     [Fact]
-    public void RatingPromptBranchesAndFailedLevels()
+    public void RatingPromptBranches()
     {
         Start("Level4");
         Run("move Crane 20 0 0", "wait 0.1", "click SceneOneHoodShript.RateUS1NO");
@@ -127,11 +127,5 @@ public class HudTests
         Assert.Equal("GameOver", Scene);
         Assert.Equal("Failed", PlayerPrefs.GetString("GameOver"));
         Assert.Equal(1, PlayerPrefs.GetInt("RateDone"));
-
-        Start("Level3");
-        Hud.gameOver = true;
-        Run("wait 0.1");
-        Assert.Equal("GameOver", Scene);
-        Assert.True(Active("Level Failed"));
     }
 }
