@@ -133,7 +133,8 @@ public class ContainerLifterController : MonoBehaviour
         }
 
         // Retracting has no ordering flags, so all three arms pull in together, each down to its
-        // own lower bound.
+        // own lower bound; an arm pulled back from its mark clears its flag, so extending again
+        // keeps the order.
         if (armsValue < -0.25)
         {
             if (arm3.transform.localPosition.x >= 2f)
@@ -149,6 +150,7 @@ public class ContainerLifterController : MonoBehaviour
                 if (arm2.transform.localPosition.x < 15f)
                 {
                     arm2.transform.Translate(Vector3.right * -speed * Time.deltaTime);
+                    isarm2 = arm2.transform.localPosition.x > 13f;
                 }
             }
 
@@ -157,6 +159,7 @@ public class ContainerLifterController : MonoBehaviour
                 if (arm1.transform.localPosition.x < 22f)
                 {
                     arm1.transform.Translate(Vector3.right * -speed * Time.deltaTime);
+                    isarm1 = arm1.transform.localPosition.x > 20f;
 
                 }
             }

@@ -41,10 +41,13 @@ public class GameOver : MonoBehaviour
             level_Completed.SetActive(true);
 
             // The unlock count stops at 20, so at 20 Start returns early and the completion screen
-            // view is not logged.
+            // view is not logged. Only beating the last unlocked level unlocks the next one.
             if (unlockpref < 20)
             {
-                PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+                if (levelpref >= unlockpref)
+                {
+                    PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+                }
             }
             else { return; }
                                        

@@ -122,13 +122,6 @@ public class SceneOneHoodShript : MonoBehaviour
                 LevelCompleteStuff();
             }
         }
-
-        // This sits outside the end check, so it logs on every frame while online, not only when a
-        // level finishes.
-        if (Application.internetReachability != NetworkReachability.NotReachable)
-        {
-            GoogleAnalyticsV4.instance.LogScreen("Game Completed");
-        }
     }
 
     public void pauseFunction()
@@ -320,6 +313,10 @@ public class SceneOneHoodShript : MonoBehaviour
         if (endPosition == true)
         {
             PlayerPrefs.SetString("GameOver", "LevelCompleted");
+            if (Application.internetReachability != NetworkReachability.NotReachable)
+            {
+                GoogleAnalyticsV4.instance.LogScreen("Game Completed");
+            }
         }
         else if (gameOver == true)
         {
@@ -344,10 +341,14 @@ public class SceneOneHoodShript : MonoBehaviour
 
     public void skipYes()
     {
-        // Skipping moves both the current and the unlocked level up by one, with no upper bound,
-        // so skipping from the last level points to a scene that may not exist.
+        // Skipping moves the current level up by one, and the unlocked level too when the skipped
+        // level was the last unlocked one, with no upper bound, so skipping from the last level
+        // points to a scene that may not exist.
         PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
-        PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+        if (PlayerPrefs.GetInt("Level") > PlayerPrefs.GetInt("UnlockedLevel"))
+        {
+            PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+        }
         SkipPanel.SetActive(false);
         loading.SetActive(true);
         // The scene load happens at the end of this frame, so the ad call and time reset below

@@ -34,9 +34,9 @@ public class SceneTwoRayCastController : MonoBehaviour
             if (hit.collider.tag == "ParkingFinal")
 			{
                 rayCastObj.parkingCircle.SetActive(true);
-                // Adding 10 to a fill amount clamped to 0–1 fills it at once, so the equality
-                // check below passes on the first frame over the spot.
-                rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = rayCastObj.parkingCircle.GetComponent<Image>().fillAmount + 10;
+                // The fill grows with the 6 second countdown and is clamped to 0–1, so the equality
+                // check below passes once the countdown has run out.
+                rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = rayCastObj.parkingCircle.GetComponent<Image>().fillAmount + Time.deltaTime / 6;
                 couter = couter - Time.deltaTime;
                 // Cast to int truncates the time, so a countdown of 5.9 shows "5".
                 rayCastObj.parkingCircle.transform.GetChild(0).GetComponent<Text>().text = "" + (int)couter;

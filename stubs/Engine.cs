@@ -43,13 +43,14 @@ namespace UnityEngine
 
         public static IEnumerable<Component> Components(GameObject go) => go.components;
 
-        /// <summary>A fresh run: no input, normal time and volume.</summary>
+        /// <summary>A fresh run: no input, time from 0 at normal speed, full volume.</summary>
         public static void Reset()
         {
             quit = false;
             axes.Clear();
             pressed.Clear();
             Time.timeScale = AudioListener.volume = 1;
+            Time.time = 0;
         }
 
         /// <summary>Loads a scene at once: the old objects go, the new ones are built, then woken.</summary>

@@ -118,6 +118,9 @@ public class MenuTests
         Run("click GameOver.GORestartFun");
         Assert.Equal("Level5", Scene);
 
+        Start("GameOver", "GameOver", "LevelCompleted", "Level", 3, "UnlockedLevel", 5);
+        Assert.Equal(5, PlayerPrefs.GetInt("UnlockedLevel"));
+
         Start("GameOver", "GameOver", "LevelCompleted", "Level", 20, "UnlockedLevel", 20);
         Run("wait 2");
         Assert.True(Active("Level Completed") && Active("Restart Button"));

@@ -48,6 +48,9 @@ public class MissionTests
         Assert.False(Active("Digger"));
 
         Run("move Trailer 30 0 0", "wait 0.1");
+        Assert.True(Active("ParkingFinal"));
+        Assert.False(Get<Rigidbody>("Trailer").isKinematic);
+        Run("wait 6");
         Assert.False(Active("Map") || Active("ParkingFinal") || Active("Cargo Model"));
         Assert.True(Get<Rigidbody>("Trailer").isKinematic && Get<Rigidbody>("Cargo").isKinematic);
         Assert.True(Active("Digger") && Active("Excavator"));
