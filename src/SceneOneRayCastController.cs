@@ -13,7 +13,7 @@ public class SceneOneRayCastController : MonoBehaviour
     SceneOneManager sceneOneManagerObj;
     SceneOneHoodShript hoodObj;
 
-    float couter = 6;
+    float countdown = 6;
 
     void Start()
     {

@@ -12,15 +12,15 @@ public class SceneTwoRayCastController : MonoBehaviour
     public bool isParkedCar1;
 
     SceneOneHoodShript hoodObj;
-    SceneTwoManager rayCastObj;
+    SceneTwoManager sceneTwoManagerObj;
 
-    float couter = 6;
+    float countdown = 6;
 
     void Start()
     {
         isParked = false; isParkedCar1 = false;
         hoodObj = FindObjectOfType<SceneOneHoodShript>();
-        rayCastObj = FindObjectOfType<SceneTwoManager>();
+        sceneTwoManagerObj = FindObjectOfType<SceneTwoManager>();
     }
 
 	void Update()
@@ -33,46 +33,46 @@ public class SceneTwoRayCastController : MonoBehaviour
 
             if (hit.collider.tag == "ParkingFinal")
 			{
-                rayCastObj.parkingCircle.SetActive(true);
+                sceneTwoManagerObj.parkingCircle.SetActive(true);
                 // The fill grows with the 6 second countdown and is clamped to 0–1, so the equality
                 // check below passes once the countdown has run out.
-                rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = rayCastObj.parkingCircle.GetComponent<Image>().fillAmount + Time.deltaTime / 6;
-                couter = couter - Time.deltaTime;
+                sceneTwoManagerObj.parkingCircle.GetComponent<Image>().fillAmount = sceneTwoManagerObj.parkingCircle.GetComponent<Image>().fillAmount + Time.deltaTime / 6;
+                countdown = countdown - Time.deltaTime;
                 // Cast to int truncates the time, so a countdown of 5.9 shows "5".
-                rayCastObj.parkingCircle.transform.GetChild(0).GetComponent<Text>().text = "" + (int)couter;
-                if (rayCastObj.parkingCircle.GetComponent<Image>().fillAmount == 1)
+                sceneTwoManagerObj.parkingCircle.transform.GetChild(0).GetComponent<Text>().text = "" + (int)countdown;
+                if (sceneTwoManagerObj.parkingCircle.GetComponent<Image>().fillAmount == 1)
                 {
                     GameObject.FindGameObjectWithTag("Map").SetActive(false);
                     hit.collider.gameObject.SetActive(false);
-                    LeanTween.move(rayCastObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
+                    LeanTween.move(sceneTwoManagerObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
                     GetComponentInParent<Rigidbody>().isKinematic = true;
                     GetComponentInParent<RCC_CarControllerV3>().canControl = false;
                     isParked = true;
 
                     // Swaps the driven copy for the original vehicles: it detaches them, freezes
                     // child 0, hides its model and shows the originals.
-                    rayCastObj.origionalvehicles.transform.SetParent(null);
+                    sceneTwoManagerObj.origionalvehicles.transform.SetParent(null);
                     transform.parent.GetChild(0).GetComponent<Rigidbody>().isKinematic = true;
                     transform.parent.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                    rayCastObj.origionalvehicles.gameObject.SetActive(true);
+                    sceneTwoManagerObj.origionalvehicles.gameObject.SetActive(true);
                     // Resets the countdown and fill so the next stay on a marker starts fresh.
-                    couter = 6;
-                    rayCastObj.parkingCircle.SetActive(false);
-                    rayCastObj.parkingCircle.GetComponent<Image>().fillAmount = 0;
+                    countdown = 6;
+                    sceneTwoManagerObj.parkingCircle.SetActive(false);
+                    sceneTwoManagerObj.parkingCircle.GetComponent<Image>().fillAmount = 0;
                 }
 			}
 
             if (hit.collider.tag == "Parking")
             {
                 transform.parent.GetChild(0).gameObject.SetActive(false);
-                LeanTween.move(rayCastObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
+                LeanTween.move(sceneTwoManagerObj.vehicleSelectionBar.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 2f);
                 hit.collider.gameObject.SetActive(false);
                 GetComponentInParent<Rigidbody>().isKinematic = true;
                 GetComponentInParent<RCC_CarControllerV3>().canControl = false;
 
-                rayCastObj.vehicleselectionButtons[0].GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-                rayCastObj.vehicleselectionButtons[1].GetComponent<Image>().color = new Color(1, 1, 1, 1f);
-                rayCastObj.vehicleselectionButtons[1].GetComponent<Image>().raycastTarget = true;
+                sceneTwoManagerObj.vehicleselectionButtons[0].GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
+                sceneTwoManagerObj.vehicleselectionButtons[1].GetComponent<Image>().color = new Color(1, 1, 1, 1f);
+                sceneTwoManagerObj.vehicleselectionButtons[1].GetComponent<Image>().raycastTarget = true;
             }
 		}
 
@@ -81,7 +81,7 @@ public class SceneTwoRayCastController : MonoBehaviour
         if (hit.collider != null && hit.collider.tag == "Parking Excavator")
         {
             transform.parent.GetChild(0).gameObject.SetActive(false);
-            rayCastObj.parkingCircle.SetActive(false);
+            sceneTwoManagerObj.parkingCircle.SetActive(false);
             hit.collider.gameObject.SetActive(false);
             GetComponentInParent<Rigidbody>().isKinematic = true;
             GetComponentInParent<RCC_CarControllerV3>().canControl = false;
