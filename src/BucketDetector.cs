@@ -44,17 +44,17 @@ public class BucketDetector : MonoBehaviour
                 MissionSevenManager.instance.truckPiles[0].SetActive(false);
                 MissionSevenManager.instance.truckPiles[1].SetActive(true);
                 MissionSevenManager.instance.missionComplete.SetActive(true);
-                StartCoroutine(MissionCompete());
+                StartCoroutine(MissionComplete());
             }
         }
     }
 
-    IEnumerator MissionCompete()
+    IEnumerator MissionComplete()
     {
         // The 2 second delay lets the completion banner show before the HUD takes over.
         yield return new WaitForSeconds(2);
         FindObjectOfType<SceneOneHoodShript>().endPosition = true;
-        StopCoroutine(MissionCompete());
+        StopCoroutine(MissionComplete());
     }
 
     IEnumerator GoodJob()

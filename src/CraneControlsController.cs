@@ -16,8 +16,8 @@ public class CraneControlsController : MonoBehaviour
     public float speed;
     public float inputValue;
     float cabRotationInput;
-    float DipperRoationInput;
-    float bucketRotaionInput;
+    float dipperRotationInput;
+    float bucketRotationInput;
     float boomRotationInput;
 
 
@@ -31,15 +31,15 @@ public class CraneControlsController : MonoBehaviour
 	void Update () {
 
         GetInput();
-        craneInputControl(cabRotationInput, DipperRoationInput, bucketRotaionInput, boomRotationInput);
+        craneInputControl(cabRotationInput, dipperRotationInput, bucketRotationInput, boomRotationInput);
         
 	}
 
     void GetInput()
     {
         cabRotationInput = CrossPlatformInputManager.GetAxis("Horizontal_crane1");
-        DipperRoationInput = CrossPlatformInputManager.GetAxis("Vertical_crane1");
-        bucketRotaionInput = CrossPlatformInputManager.GetAxis("Horizontal_crane");
+        dipperRotationInput = CrossPlatformInputManager.GetAxis("Vertical_crane1");
+        bucketRotationInput = CrossPlatformInputManager.GetAxis("Horizontal_crane");
         boomRotationInput = CrossPlatformInputManager.GetAxis("Vertical_crane");
     }
 
@@ -47,7 +47,7 @@ public class CraneControlsController : MonoBehaviour
     /// The parameters shadow the fields of the same names, so only the values passed in are used
     /// here.
     /// </summary>
-    void craneInputControl(float cabRotationInput,float DipperRoationInput,float bucketRotaionInput,float boomRotationInput)
+    void craneInputControl(float cabRotationInput,float dipperRotationInput,float bucketRotationInput,float boomRotationInput)
     {
         if (cabRotationInput > inputValue)
         {
@@ -79,7 +79,7 @@ public class CraneControlsController : MonoBehaviour
             }
         }
 
-        if(DipperRoationInput>inputValue)
+        if(dipperRotationInput>inputValue)
         {
             if (dipper.transform.localEulerAngles.x >= 272f || dipper.transform.localEulerAngles.x <= 36f)
             {
@@ -88,7 +88,7 @@ public class CraneControlsController : MonoBehaviour
 
         }
 
-        if(DipperRoationInput<-inputValue)
+        if(dipperRotationInput<-inputValue)
         {
             // With the "<= 0f" half, only an angle of exactly zero passes besides 270 and above.
             if(dipper.transform.localEulerAngles.x>=270f || dipper.transform.localEulerAngles.x<=0f)
@@ -97,7 +97,7 @@ public class CraneControlsController : MonoBehaviour
             }
         }
 
-        if(bucketRotaionInput > inputValue)
+        if(bucketRotationInput > inputValue)
         {
             if(bucket.transform.localEulerAngles.x >= 275f || bucket.transform.localEulerAngles.x <= 70f)
             {
@@ -105,7 +105,7 @@ public class CraneControlsController : MonoBehaviour
             }
         }
 
-        if(bucketRotaionInput < -inputValue)
+        if(bucketRotationInput < -inputValue)
         {
             if (bucket.transform.localEulerAngles.x >= 272f || bucket.transform.localEulerAngles.x <= 65f)
             {

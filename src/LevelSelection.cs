@@ -27,7 +27,7 @@ public class LevelSelection : MonoBehaviour
     public String[] messages;
     public GUITexture[] adsArray;
 
-    bool quiting;
+    bool quitting;
     // Use this for initialization
 
     void Awake()
@@ -46,7 +46,7 @@ public class LevelSelection : MonoBehaviour
     void Start()
     {
         loading.SetActive(false);
-        quiting = false;
+        quitting = false;
         GoogleAnalyticsV4.instance.LogScreen("Level Selection");
         AudioListener.volume = 1;
         source = Camera.main.GetComponent<AudioSource>();
@@ -65,8 +65,8 @@ public class LevelSelection : MonoBehaviour
         // Back toggles the exit dialog; a second press closes it through NoFun.
         if (Input.GetButtonDown("Cancel"))
         {
-            quiting = !quiting;
-            if (quiting)
+            quitting = !quitting;
+            if (quitting)
             {
                 exitdlg.SetActive(true);
                 
