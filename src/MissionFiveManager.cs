@@ -29,7 +29,6 @@ public class MissionFiveManager : MonoBehaviour {
     {
         arrow.SetActive(true);
         // Peek throws on an empty stack, so this needs at least one parking left.
-        GameObject parking = parkings.Peek();
-        parking.SetActive(true);
+        parkings.Peek().SetActive(true);
     }
 }

@@ -23,7 +23,6 @@ public class SceneThreeManager : MonoBehaviour
     public void ShowNextParking()
     {
         // Throws if the stack is empty.
-        GameObject tempgameobject = parkings.Peek();
-        tempgameobject.SetActive(true);
+        parkings.Peek().SetActive(true);
     }
 }
